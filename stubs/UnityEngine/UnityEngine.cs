@@ -153,8 +153,9 @@ public static class Engine {
     }
     // Gravity pulls each rigidbody, and a solid collider beneath it stops it; then the contacts of the frame.
     static void Bodies() {
-        var cs = objects.SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled).ToList();
-        foreach (var rb in objects.SelectMany(o => o.components).OfType<Rigidbody>()) {
+        var all = objects.SelectMany(o => o.components).ToList();
+        var cs = all.OfType<Collider>().Where(c => c.enabled).ToList();
+        foreach (var rb in all.OfType<Rigidbody>()) {
             var t = rb.transform;
             rb.velocity += Physics.gravity * Time.deltaTime;
             t.position += rb.velocity * Time.deltaTime;
