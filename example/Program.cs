@@ -68,12 +68,12 @@ public static class Game {
         return bar.AddComponent<Slider>();
     }
 
-    public static int Count<T>() => Engine.objects.Count(o => o.GetComponent<T>() != null);
+    public static T[] All<T>() => Engine.objects.Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 
     public static string Status() {
         var p = runner.transform.position;
         return $"frame {Engine.frame}: runner ({p.x:0.00}, {p.y:0.00}, {p.z:0.00}) camera z {camera.transform.position.z:0.00}"
             + $" hp {runnerBar.value}/{drummerBar.value} stage {stage.GetComponent<SpriteRenderer>().sprite.name}"
-            + $" waves {Count<waveScript>()} platforms {Count<platformScript>()}";
+            + $" waves {All<waveScript>().Length} platforms {All<platformScript>().Length}";
     }
 }

@@ -16,9 +16,8 @@ public class GameTests {
     static Vector3 Runner => Game.runner.transform.position;
     static int RunnerHp => Game.runner.GetComponent<playerScript>().hp;
     static int DrummerHp => Game.drummer.GetComponent<drummerScript>().hp;
-    static T[] All<T>() => Engine.objects.Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
-    static waveScript[] Waves => All<waveScript>();
-    static platformScript[] Platforms => All<platformScript>();
+    static waveScript[] Waves => Game.All<waveScript>();
+    static platformScript[] Platforms => Game.All<platformScript>();
     static Color Under => Platforms.First(p => p.transform.position == default).color;
     static KeyCode Drum(Color c) => new[] { U, I, O, P }[Array.IndexOf(colors, c)];
     static KeyCode OtherDrum => Drum(colors.First(c => c != Under));
