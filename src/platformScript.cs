@@ -9,6 +9,7 @@ public class platformScript : MonoBehaviour {
     public Material[] mats;
     private GameObject logic;
     private bool isCheckpoint;
+    private bool standing;
 
     // Use this for initialization
     void Start () {
@@ -18,16 +19,8 @@ public class platformScript : MonoBehaviour {
     
 	// Update is called once per frame
 	void Update () {
-		
-	}
-
-    /// <summary>
-    /// Stay rather than Enter lets the player fire repeatedly while standing on one platform.
-    /// </summary>
-    private void OnCollisionStay(Collision col)
-    {
-        if(col.gameObject.CompareTag("Player"))
-            if(Input.GetKeyDown(KeyCode.Space))
+            // The key is read here, once a frame, while the player stands on this platform.
+            if(standing && Input.GetKeyDown(KeyCode.Space))
             {
                 print("shoot");
 
@@ -35,6 +28,21 @@ public class platformScript : MonoBehaviour {
                 GameObject newWave = Instantiate(wave, player.transform.position, Quaternion.identity, transform.parent.parent);
                 newWave.SendMessage("SetColor", color);
             }
+	}
+
+    /// <summary>
+    /// Stay rather than Enter keeps the player standing, so it can fire repeatedly on one platform.
+    /// </summary>
+    private void OnCollisionStay(Collision col)
+    {
+        if(col.gameObject.CompareTag("Player"))
+            standing = true;
+    }
+
+    private void OnCollisionExit(Collision col)
+    {
+        if(col.gameObject.CompareTag("Player"))
+            standing = false;
     }
 
     private void OnCollisionEnter(Collision col)

@@ -43,8 +43,8 @@ public class waveScript : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        // Only matching colours cancel, and both waves are destroyed together.
-        if(other.gameObject.CompareTag("DrummerWave") &&
+        // Only a player wave meeting a drummer wave of its colour cancels, and both are destroyed together.
+        if(gameObject.CompareTag("Wave") && other.gameObject.CompareTag("DrummerWave") &&
             other.gameObject.GetComponent<waveScript>().color == color)
         {
             print("boom!!!!!");

@@ -65,6 +65,7 @@ public class GameTests {
         Shoot();
         Assert.Equal((1, Under, Runner), (Said("shoot"), Waves.Single().color, Waves.Single().transform.position));
         Run(10, S, Space); Run(1, S);
+        Game.runner.transform.position = new Vector3(0, 9, 0); Run(1, Space);
         Assert.Equal(2, Waves.Length);
     }
 
@@ -84,7 +85,7 @@ public class GameTests {
 
     [Fact]
     public void WavesGrowAndGo() {
-        Shoot(); Run(1, S);
+        Shoot(); Run(2, S);
         Assert.Equal(1.1f, Waves.Single().transform.localScale.x, 4);
         Run(270, S);
         Assert.Single(Waves);
@@ -96,6 +97,8 @@ public class GameTests {
     public void SameColoursClashOthersPass() {
         Shoot(); Run(1, S, OtherDrum); Run(1, S, Drum(Under)); Run(150, S);
         Assert.Equal((1, OtherDrum), (Said("boom!!!!!"), Drum(Waves.Single().color)));
+        Run(2, S, OtherDrum);
+        Assert.Equal((1, 2), (Said("boom!!!!!"), Waves.Length));
     }
 
     [Fact]

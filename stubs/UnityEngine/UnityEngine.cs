@@ -176,11 +176,13 @@ public static class Engine {
                     if (enter) { a.gameObject.Broadcast("OnTriggerEnter", b); b.gameObject.Broadcast("OnTriggerEnter", a); }
                     continue;
                 }
-                foreach (var m in enter ? new[] { "OnCollisionEnter", "OnCollisionStay" } : new[] { "OnCollisionStay" }) {
-                    a.gameObject.Broadcast(m, new Collision { gameObject = b.gameObject });
-                    b.gameObject.Broadcast(m, new Collision { gameObject = a.gameObject });
-                }
+                foreach (var m in enter ? new[] { "OnCollisionEnter", "OnCollisionStay" } : new[] { "OnCollisionStay" }) Contact(m, a, b);
             }
+        foreach (var (a, b) in touching.Except(now)) if (!a.isTrigger && !b.isTrigger) Contact("OnCollisionExit", a, b);
         touching = now;
+    }
+    static void Contact(string m, Collider a, Collider b) {
+        a.gameObject.Broadcast(m, new Collision { gameObject = b.gameObject });
+        b.gameObject.Broadcast(m, new Collision { gameObject = a.gameObject });
     }
 }
