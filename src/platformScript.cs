@@ -31,7 +31,7 @@ public class platformScript : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Stay rather than Enter keeps the player standing, so it can fire repeatedly on one platform.
+    /// Stay rather than Enter keeps standing set while the player is on this platform, so it can fire repeatedly.
     /// </summary>
     private void OnCollisionStay(Collision col)
     {
