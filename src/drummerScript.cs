@@ -22,7 +22,7 @@ public class drummerScript : MonoBehaviour {
             int index = 1;
             // Parented to this object's parent, so the wave is a sibling of the drummer, starting
             // at its position.
-            GameObject waveObject = (GameObject)Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
+            GameObject waveObject = Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
             waveObject.tag = "DrummerWave";
             // The wave prefab needs a SetColor receiver, or SendMessage logs an error.
             waveObject.SendMessage("SetColor", colors[index]);
@@ -31,7 +31,7 @@ public class drummerScript : MonoBehaviour {
         else if (Input.GetKeyDown(KeyCode.I))
         {
             int index = 2;
-            GameObject waveObject = (GameObject)Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
+            GameObject waveObject = Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
             waveObject.tag = "DrummerWave";
             waveObject.SendMessage("SetColor", colors[index]);
             StartCoroutine("stageColor", index);
@@ -39,7 +39,7 @@ public class drummerScript : MonoBehaviour {
         else if (Input.GetKeyDown(KeyCode.O))
         {
             int index = 3;
-            GameObject waveObject = (GameObject)Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
+            GameObject waveObject = Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
             waveObject.tag = "DrummerWave";
             waveObject.SendMessage("SetColor", colors[index]);
             StartCoroutine("stageColor", index);
@@ -47,7 +47,7 @@ public class drummerScript : MonoBehaviour {
         else if (Input.GetKeyDown(KeyCode.P))
         {
             int index = 4;
-            GameObject waveObject = (GameObject)Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
+            GameObject waveObject = Instantiate(wave, transform.position, Quaternion.identity, transform.parent);
             waveObject.tag = "DrummerWave";
             waveObject.SendMessage("SetColor", colors[index]);
             StartCoroutine("stageColor", index);
